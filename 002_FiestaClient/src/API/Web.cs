@@ -20,6 +20,7 @@ namespace Fiesta_Client.API
                 // space is dropped, and a repeated key throws.
                 settings.Add(split[0], split[1]);
             }
+            stream?.Close();
             return settings;
         }
 

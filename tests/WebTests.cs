@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -14,8 +15,15 @@ public class WebTests {
         port.Start();
         string url = string.Format("http://127.0.0.1:{0}/", ((IPEndPoint)port.LocalEndpoint).Port);
         port.Stop();
+        var config = new Dictionary<string, string> {
+            { "Server-Name", "Test" },
+            { "Default-Install-Location", "C:\\Games" },
+            { "Patches-Version", url + "patch" },
+            { "Client-Files", url + "files" },
+            { "Launcher-Version", url + "launcher" },
+        };
         var files = new Dictionary<string, string> {
-            { "/Config.txt", string.Format("Server-Name Test\nDefault-Install-Location C:\\Games\nPatches-Version {0}patch\nClient-Files {0}files\nLauncher-Version {0}launcher\n", url) },
+            { "/Config.txt", string.Join("\n", config.Select(pair => pair.Key + " " + pair.Value)) + "\n" },
             { "/patch", "12" },
             { "/launcher", "7" },
             { "/files", "Data/One.dat\r\nData/Two.dat\r\n" },
@@ -39,11 +47,8 @@ public class WebTests {
         Settings.Default["Config_URL"] = url + "Config.txt";
 
         try {
-            Dictionary<string, string> settings = Web.Settings();
-            Assert.Equal("Test", settings["Server-Name"]);
-            Assert.Equal("C:\\Games", settings["Default-Install-Location"]);
-            Assert.Equal(url + "files", settings["Client-Files"]);
-            Assert.Equal(5, Web.Settings().Count);
+            Assert.Equal(config, Web.Settings());
+            Assert.Equal(config, Web.Settings());
             Assert.Equal(12, Web.ServerVersion());
             Assert.Equal(7, Web.LauncherVersion());
             Assert.Equal(new[] { "Data/One.dat", "Data/Two.dat" }, Web.ClientFiles());

@@ -63,6 +63,7 @@ namespace Fiesta_Client.API {
         }
 
         void DownloadClient_DownloadFileCompleted(object Sender, AsyncCompletedEventArgs Arguments) {
+            DownloadClient.Dispose();
             // On error IsFinished stays false, so callers need to check HasErrored as well.
             if (Arguments.Error != null) {
                 HasErrored = true;

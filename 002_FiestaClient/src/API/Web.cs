@@ -21,6 +21,7 @@ namespace Fiesta_Client.API
                 settings.Add(split[0], split[1]);
             }
             stream?.Close();
+            client.Dispose();
             return settings;
         }
 
@@ -43,6 +44,7 @@ namespace Fiesta_Client.API
                 list.Add(line);
             }
             stream?.Close();
+            client.Dispose();
             return list.ToArray();
         }
 

@@ -41,16 +41,18 @@ namespace Fiesta_Client.Panels {
             }
             
             // The chosen location is remembered in a text file at the root of C: named after the
-            // server.
-            File.WriteAllLines(string.Format("C:\\{0}InstallLocation.txt", Web.Settings()["Server-Name"]), new string[] { Location.Text });
+            // server. Without admin rights that write is denied, and the install goes on without it.
+            try {
+                File.WriteAllLines(string.Format("C:\\{0}InstallLocation.txt", Web.Settings()["Server-Name"]), new string[] { Location.Text });
+            } catch (UnauthorizedAccessException) {
+            }
 
             if (!Directory.Exists(Location.Text)) {
                 Directory.CreateDirectory(Location.Text);
             }
 
-            // File.Copy is called without overwrite, so it throws if the launcher already exists
-            // at the target.
-            File.Copy(string.Format("{0}\\{1} Launcher.exe", AppDomain.CurrentDomain.BaseDirectory, Web.Settings()["Server-Name"]), string.Format("{0}\\{1} Launcher.exe", Location.Text, Web.Settings()["Server-Name"]));
+            // File.Copy overwrites a launcher left by an earlier install at the target.
+            File.Copy(string.Format("{0}\\{1} Launcher.exe", AppDomain.CurrentDomain.BaseDirectory, Web.Settings()["Server-Name"]), string.Format("{0}\\{1} Launcher.exe", Location.Text, Web.Settings()["Server-Name"]), true);
             Process.Start(string.Format("{0}\\{1} Launcher.exe", Location.Text, Web.Settings()["Server-Name"]));
 
             // The installer exits once the launcher is running as its own process.

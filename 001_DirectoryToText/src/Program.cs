@@ -10,13 +10,11 @@ namespace DirectoryToText
             StreamWriter sw = new StreamWriter(AppDomain.CurrentDomain.BaseDirectory + "/Music.txt");
             // Music.txt already exists by this point, so the listing includes the output file
             // itself.
-            string[] folders = Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.*", SearchOption.AllDirectories);
-            string actual;
-            for (int i = 0; i < folders.Length; i++)
+            string[] files = Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.*", SearchOption.AllDirectories);
+            for (int i = 0; i < files.Length; i++)
             {
-                actual = folders[i];
                 // Removing the base directory leaves each path relative to the program's folder.
-                sw.WriteLine(actual.Replace(AppDomain.CurrentDomain.BaseDirectory, ""));
+                sw.WriteLine(files[i].Replace(AppDomain.CurrentDomain.BaseDirectory, ""));
             }
             sw.Flush();
             sw.Close();

@@ -49,7 +49,7 @@ namespace Fiesta_Client.API {
             long FileSize = Arguments.TotalBytesToReceive;
             int ProgressPercentage = Arguments.ProgressPercentage;
             // For example, 2,097,152 bytes after 4 seconds is 524,288 B/s, shown as "512 KB".
-            string KBSpeed = ConvertSize(Convert.ToInt64(Completed / DownloadTimer.Elapsed.TotalSeconds));
+            string Speed = ConvertSize(Convert.ToInt64(Completed / DownloadTimer.Elapsed.TotalSeconds));
 
             // BeginInvoke runs the update on the control's own thread without making the download
             // callback wait for it.
@@ -58,7 +58,7 @@ namespace Fiesta_Client.API {
             }));
 
             Information.Dispatcher.BeginInvoke(new Action(() => {
-                Information.Content = string.Format("Downloading {0}: {1}% [{2}/{3}] :: {4}/s", FileName, ProgressPercentage, ConvertSize(Completed), ConvertSize(FileSize), KBSpeed);
+                Information.Content = string.Format("Downloading {0}: {1}% [{2}/{3}] :: {4}/s", FileName, ProgressPercentage, ConvertSize(Completed), ConvertSize(FileSize), Speed);
             }));
         }
 
@@ -86,14 +86,14 @@ namespace Fiesta_Client.API {
             if (Bytes == 0) {
                 return "0 B";
             }
-            // Token is the whole power of 1024 that the value reaches. For example, 1,536 bytes
-            // gives a log of about 1.06, so Token is 1 and the result is "1.5 KB". Zero returns
+            // Power is the whole power of 1024 that the value reaches. For example, 1,536 bytes
+            // gives a log of about 1.06, so Power is 1 and the result is "1.5 KB". Zero returns
             // early because its log is negative infinity.
-            int Token = Convert.ToInt32(Math.Floor(Math.Log(Bytes, 1024)));
-            double Conversion = Math.Round(Bytes / Math.Pow(1024, Token), 1);
+            int Power = Convert.ToInt32(Math.Floor(Math.Log(Bytes, 1024)));
+            double Conversion = Math.Round(Bytes / Math.Pow(1024, Power), 1);
 
             // The sign of Amount is put back after working on the absolute value.
-            return string.Format("{0} {1}", Convert.ToString(Math.Sign(Amount) * Conversion), Sizes[Token]);
+            return string.Format("{0} {1}", Convert.ToString(Math.Sign(Amount) * Conversion), Sizes[Power]);
         }
     }
 }
